@@ -407,6 +407,11 @@ public class PickThings : MonoBehaviour {
             // set.
             if (success9)
             {
+                if (levelnum == PlayerPrefs.GetInt(Constants.Player_Last_Unlock))
+                {
+                    PlayerPrefs.SetInt(Constants.Player_Last_Unlock, PlayerPrefs.GetInt(Constants.Player_Last_Unlock) + 1);
+                    PlayerPrefs.Save();
+                }
                 f.Stop();
                 UIClass.done = true;
                 gpc.SetActive(false);
