@@ -33,6 +33,8 @@ public class Dump : MonoBehaviour {
         vect1.Set((float)33.5, (float)33.5, (float)33.5);
         vect2.Set((float)22.4, (float)22.4, (float)22.4);
         ani = transform.GetComponent<Animation>();
+        // success is static, so a win in an earlier level must not block this level's time-out.
+        success = false;
         MoPubAds.loadAd(MoPubAds._interstitialOnGpEndId, MoPubAds._locGameOver);
     }
     

@@ -403,9 +403,9 @@ public class PickThings : MonoBehaviour {
 
         if (UIClass.levelSelected == 9)
         {
-            // success9 is never cleared here, so this block repeats every physics step after it is
-            // set.
-            if (success9)
+            // success9 stays set to keep the time-out off; the success panel it shows makes this
+            // block run once.
+            if (success9 && !success.activeSelf)
             {
                 if (levelnum == PlayerPrefs.GetInt(Constants.Player_Last_Unlock))
                 {

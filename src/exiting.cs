@@ -11,8 +11,9 @@ public class exiting : MonoBehaviour {
     }
 
 	void Update () {
-		// Escape is also Android's back button. The exit prompt opens with an interstitial.
-		if (Input.GetKey (KeyCode.Escape)) 
+		// Escape is also Android's back button. The exit prompt opens with an interstitial, once per
+		// press.
+		if (Input.GetKeyDown (KeyCode.Escape)) 
 		{
 			click.Play();
 			exitlayer.SetActive(true);

@@ -35,6 +35,8 @@ public class RemoveStuff : MonoBehaviour
 		{
 		MoPubAds.loadAd(MoPubAds._interstitialOnGpEndId, MoPubAds._locGameOver);
 
+		// The result flags are static; a level starts with none of the last level's results.
+		success = failed = midsuccess = midsuccessRoad = midfailed = landDone = false;
 		}
 
 		public static int levelnum = 1;
@@ -364,11 +366,12 @@ public class RemoveStuff : MonoBehaviour
 				piled1 = false;
 				midsuccessRoad = true;
 				}
-				// tempRunway and tempRoad are latched once and never reset in this class. A
-				// time-out can fire whenever the timer ends unless success has already been
-				// triggered.
+				// tempRunway and tempRoad hold while the area is not cleared or the plow not
+				// parked, so a time-out can fire only until the area's success is triggered.
 				if (!runwayCleaned || !objP.parked) {
 						tempRunway = true;
+				} else {
+						tempRunway = false;
 				}
 				// Each failure block sets timer1 back to 1, so a time-out is handled only once.
 				if (timer1==0 && tempRunway && UIClass.levelSelected != 6 && UIClass.levelSelected != 8 && UIClass.levelSelected != 3 && UIClass.levelSelected != 5 ) {
@@ -383,6 +386,8 @@ public class RemoveStuff : MonoBehaviour
 				
 				if (!roadCleaned || !objP.parked) {
 						tempRoad = true;
+				} else {
+						tempRoad = false;
 				}
 				//End1
 				if (timer1==0 && tempRoad && UIClass.levelSelected != 6 && UIClass.levelSelected != 8 && UIClass.levelSelected != 1) {

@@ -138,6 +138,7 @@ public class CraneTests : Scene
 		Assert.Equal(10, PlayerPrefs.GetInt(Constants.Player_Last_Unlock));
 		Run(1);
 		Assert.Equal(10, PlayerPrefs.GetInt(Constants.Player_Last_Unlock));
+		Assert.Equal(1, printed.ToString().Split("ad shown: interstitialOnGpEnd").Length - 1);
 	}
 
 	[Fact]
@@ -215,6 +216,12 @@ public class CraneTests : Scene
 		Assert.True(dump.levelcompleted2.activeSelf && dump.successPlay.isPlaying);
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(5, PlayerPrefs.GetInt(Constants.Player_Last_Unlock));
+
+		// The next level's clock still runs out.
+		Engine.Clear();
+		dump = Dumper(5, 5, 1);
+		Run(1.5f);
+		Assert.True(dump.gameOver.activeSelf);
 	}
 
 	[Fact]

@@ -10,8 +10,6 @@ public class PlowTests : Scene
 	void Level(int level, float seconds = 301)
 	{
 		Engine.Clear();
-		RemoveStuff.success = RemoveStuff.success5 = RemoveStuff.failed = RemoveStuff.failed1 = false;
-		RemoveStuff.midsuccess = RemoveStuff.midsuccessRoad = RemoveStuff.midfailed = RemoveStuff.landDone = false;
 		UIClass.done = UIClass.sucess = UIClass.failed = UIClass.timesup = false;
 		UIClass.Timing = seconds;
 		UIClass.levelSelected = RemoveStuff.levelnum = level;
@@ -117,7 +115,8 @@ public class PlowTests : Scene
 	[Fact]
 	public void LevelFiveClearsItsLongRoadThenCompletes()
 	{
-		Level(5);
+		// The clock runs out while the level-complete screen is on its way.
+		Level(5, 3);
 		Clear("PlaneRoad", 650);
 		Assert.False(plow.box1.activeSelf || plow.box2.activeSelf);
 		Assert.True(plow.arrow.activeSelf);
@@ -131,6 +130,7 @@ public class PlowTests : Scene
 		Assert.False(plow.levelcompleted2.activeSelf);
 		Run(0.5f);
 		Assert.True(plow.levelcompleted2.activeSelf);
+		Assert.False(plow.gameOver.activeSelf || UIClass.timesup);
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(plow.loader.activeSelf);
 		Assert.Equal(6, PlayerPrefs.GetInt(Constants.Player_Last_Unlock));
@@ -180,6 +180,11 @@ public class PlowTests : Scene
 		Assert.True(RemoveStuff.success);
 		Run(5);
 		Assert.False(RemoveStuff.failed || UIClass.timesup);
+
+		// The level restarted after the win plays on.
+		Level(1);
+		Assert.True(plow.loader.activeSelf);
+		Assert.False(plow.menu.activeSelf);
 	}
 
 	[Fact]

@@ -32,7 +32,7 @@ namespace UnityEngine
 		}
 
 		// One frame of dt seconds: Awake and Start once, FixedUpdate while time runs, Update, then
-		// the coroutines that are due.
+		// the coroutines that are due; the keys held are kept for the next frame's GetKeyDown.
 		public static void Frame(float dt)
 		{
 			frame++;
@@ -53,6 +53,7 @@ namespace UnityEngine
 					Run(c);
 				}
 			}
+			Input.before = new HashSet<KeyCode>(Input.held);
 		}
 
 		static void Each(Action<MonoBehaviour> call)
@@ -107,12 +108,14 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		// The keys the host holds down.
+		// The keys the host holds down, and those it held in the last frame.
 		public static HashSet<KeyCode> held = new HashSet<KeyCode>();
+		internal static HashSet<KeyCode> before = new HashSet<KeyCode>();
 
-		public static bool GetKey(KeyCode key)
+		// True only in the frame in which the key goes down.
+		public static bool GetKeyDown(KeyCode key)
 		{
-			return held.Contains(key);
+			return held.Contains(key) && !before.Contains(key);
 		}
 	}
 }
