@@ -30,8 +30,8 @@ public class Dump : MonoBehaviour {
         // vect1 and vect2 count down by 11.1 per press, so each press removes one third. vect1
         // goes 33.5, 22.4, 11.3, 0.2, so scaling stops after three presses. vect2 goes 22.4, 11.3,
         // 0.2, then -10.9, so success starts on the third press.
-        vect1.Set((float)33.5, (float)33.5, (float)33.5);
-        vect2.Set((float)22.4, (float)22.4, (float)22.4);
+        vect1.Set(33.5f, 33.5f, 33.5f);
+        vect2.Set(22.4f, 22.4f, 22.4f);
         ani = transform.GetComponent<Animation>();
         // success is static, so a win in an earlier level must not block this level's time-out.
         success = false;
@@ -55,21 +55,21 @@ public class Dump : MonoBehaviour {
     IEnumerator wait()
     {
         // This delay lets the dump animation run before the snow moves across.
-        yield return new WaitForSeconds((float)0.8);
+        yield return new WaitForSeconds(0.8f);
 
         if (!snowDumping.activeSelf)
         {
             snowDumping.SetActive(true);
         }
 
-        vect1 -= new Vector3((float)11.1, (float)11.1, (float)11.1);
-        if (vect1.x > (float)0.1)
+        vect1 -= new Vector3(11.1f, 11.1f, 11.1f);
+        if (vect1.x > 0.1f)
         {
-            snowDumper.transform.localScale -= new Vector3((float)11.1, (float)11.1, (float)11.1);
-            snowDumper.transform.localPosition -= new Vector3(0f, 0f, (float)1);
+            snowDumper.transform.localScale -= new Vector3(11.1f, 11.1f, 11.1f);
+            snowDumper.transform.localPosition -= new Vector3(0f, 0f, 1f);
             snowDumping.transform.localScale += new Vector3(11, 11, 11);
 
-            vect2 -= new Vector3((float)11.1, (float)11.1, (float)11.1);
+            vect2 -= new Vector3(11.1f, 11.1f, 11.1f);
 
             if (vect2.x < 0)
                 StartCoroutine(SuccessScenerio());
@@ -83,7 +83,7 @@ public class Dump : MonoBehaviour {
     IEnumerator SuccessScenerio()
     {
         // Gives the tipping snow time to show before the level counts as won.
-        yield return new WaitForSeconds((float)2.5);
+        yield return new WaitForSeconds(2.5f);
         success = true;
         finalSuccess = true;
     }
@@ -209,7 +209,7 @@ public class Dump : MonoBehaviour {
     {
         // The level-complete screen appears 5 seconds after the ad. Time.timeScale 0 then freezes
         // gameplay.
-        yield return new WaitForSeconds((float)5);
+        yield return new WaitForSeconds(5);
         levelcompleted2.SetActive(true);
         GPMusic.Stop();
         successPlay.Play();

@@ -444,21 +444,21 @@ public class PickThings : MonoBehaviour {
     /// </summary>
     public void onValueLeaveR()
     {
-        rotation.value = (float)0.5;
+        rotation.value = 0.5f;
     }
 
     public void onValueLeaveP()
     {
-        picker.value = (float)0.5;
+        picker.value = 0.5f;
     }
 
     public void onValueLeaveFF()
     {
-        fullFront.value = (float)0.5;
+        fullFront.value = 0.5f;
     }
 
     public void onValueLeaveHF()
     {
-        halfFront.value = (float)0.5;
+        halfFront.value = 0.5f;
     }
 }
