@@ -69,7 +69,7 @@ public class RemoveStuff : MonoBehaviour
 	    public static bool landDone;
 
 	    public GameObject target1;
-	    private bool t3, t1, t2, t4;
+	    private bool arrowToTarget1, arrowToTarget, arrowToPark, arrowToPos;
 	// Update is called once per frame
 
 		void Update ()
@@ -90,24 +90,24 @@ public class RemoveStuff : MonoBehaviour
 		}
 
 		// These flags are checked in order, so when several are set the last one wins the LookAt.
-		// t2 clears t1 so the arrow stops pointing at target and points at park1.
-		if (t1) {
+		// arrowToPark clears arrowToTarget so the arrow stops pointing at target and points at park1.
+		if (arrowToTarget) {
 		    arrow.SetActive (true);
 		    arrow.transform.LookAt (target.transform.position);
 		}
 
-        if (t2) {
+        if (arrowToPark) {
             arrow.SetActive (true);   
-            t1=false;
+            arrowToTarget=false;
             arrow.transform.LookAt (park1.transform.position);
         }
 
-        if (t3) {
+        if (arrowToTarget1) {
 		    arrow.SetActive (true);
 		    arrow.transform.LookAt (target1.transform.position);
 		}
         
-        if (t4) {
+        if (arrowToPos) {
             arrow.SetActive (true);
             arrow.transform.LookAt(pos.transform.position);
         }
@@ -184,21 +184,21 @@ public class RemoveStuff : MonoBehaviour
 				// marks a road pile and piled2 a runway pile.
 				if (other.CompareTag ("target") && roadCleaned) {
 						piled1 = true;
-				t2=true;
+				arrowToPark=true;
 						
 				}
 				
 				if (other.CompareTag ("target") && runwayCleaned) {
 						piled2 = true;
-				t2=true;
+				arrowToPark=true;
 						
 				}
         if (other.CompareTag ("target1")) {
             boxtemp.SetActive(false);
             target1.SetActive(false);
 						piledSnowTra.SetActive (true);
-            t3=false;
-            t4=true;
+            arrowToTarget1=false;
+            arrowToPos=true;
 
 				}
 		}
@@ -223,9 +223,9 @@ public class RemoveStuff : MonoBehaviour
 						other.gameObject.SetActive (false);
 						countA--;
             // 1115 is the count right after the first runway piece is removed (1116 - 1). That
-            // hides the arrow that t4 set earlier.
+            // hides the arrow that arrowToPos set earlier.
             if ( countA == 1115 ) {
-                t4=false;
+                arrowToPos=false;
                 arrow.SetActive (false);
             }
 						
@@ -234,7 +234,7 @@ public class RemoveStuff : MonoBehaviour
 								snowFire.SetActive (false);
 								target.SetActive (true);
 								runwayCleaned = true;
-					t1=true;
+					arrowToTarget=true;
 						}
 				}
 				
@@ -264,13 +264,13 @@ public class RemoveStuff : MonoBehaviour
 								roadPlane1 = false;
 				target.SetActive (true);
 								roadCleaned = true;
-				t1=true;
+				arrowToTarget=true;
 						}
 
         if (countT == 0 && UIClass.levelSelected == 8) {
             snowFire.SetActive (false);
             target1.SetActive (true);
-            t3=true;
+            arrowToTarget1=true;
         }
 
 						if (countRoads == 0) {
@@ -278,7 +278,7 @@ public class RemoveStuff : MonoBehaviour
 								snowFire.SetActive (false);
 				target.SetActive (true);
 								roadCleaned = true;
-				t1=true;
+				arrowToTarget=true;
 						}
 						// At the halfway count on level 5, the two boxes are removed and the snow
 						// effect is turned off.
