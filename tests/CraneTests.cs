@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J11 to J14: the crane loads the truck, the truck backs to the dump, the dump empties it, the belt scrolls.
+// The crane loads the truck, the truck backs to the dump, the dump empties it, the belt scrolls.
 public class CraneTests : Scene
 {
 	Collider truck = Contact("truck", "dumperBack");

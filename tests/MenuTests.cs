@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// J1 to J6: level selection, menus, the briefing and clock, pause, result notices, the exit prompt.
+// Level selection, menus, the briefing and clock, pause, result notices, the exit prompt.
 public class MenuTests : Scene
 {
 	public MenuTests()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J7 to J10: the plow clears the runway or the road, parks, and the plane or the traffic moves.
+// The plow clears the runway or the road, parks, and the plane or the traffic moves.
 public class PlowTests : Scene
 {
 	RemoveStuff plow;
