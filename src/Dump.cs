@@ -163,7 +163,7 @@ public class Dump : MonoBehaviour {
 
     void FixedUpdate()
     {
-        // Dump.success being true, even while SuccessScenerio is still waiting, prevents a late
+        // Dump.success is set once SuccessScenerio's wait is over; from then on it prevents a late
         // time-out.
         if (timer1 == 0 && !success)
         {
